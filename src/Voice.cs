@@ -1,0 +1,106 @@
+using UnityEngine;
+
+public class Voice : MonoBehaviour {
+   public AudioClip[] dinahVoices;
+    public AudioClip[] ariaVoices;
+    public AudioClip[] philipVoices;
+    public AudioClip[] character4Voices;
+   public AudioClip introduceDinah;
+	public AudioClip introduceAria;
+	public AudioClip introducePhilip;
+    public AudioSource kamera;
+    public AudioSource klik;	
+    public AudioSource loading;
+    public AudioSource klikPostavljanjeOdece;
+    public AudioSource klikSwipe;
+
+	 private int i;
+
+    public void PlaySwipe(){
+        int sound = PlayerPrefs.GetInt("sound");
+        if (sound == 1)
+           
+            klikSwipe.audio.Play();
+    }
+	
+	 public void PlayPostaviOdecu(){
+        int sound = PlayerPrefs.GetInt("sound");
+        if (sound == 1)
+            klikPostavljanjeOdece.audio.Play();
+    }
+
+
+
+
+	
+	public void PlaySoundLoading(){
+		int sound = PlayerPrefs.GetInt("sound");
+		if(sound==1)
+		loading.audio.Play();
+	}
+	public void UgasiSoundLoading(){
+		int sound = PlayerPrefs.GetInt("sound");
+		if(sound==1)
+		loading.audio.Stop();
+	}
+	
+	public void PlaySoundKlik(){
+        int sound = PlayerPrefs.GetInt("sound");
+        if (sound == 1)
+            klik.audio.Play();
+    }
+	
+	public void PlaySoundKamera(){
+        int sound = PlayerPrefs.GetInt("sound");
+        if (sound == 1)
+            kamera.audio.Play();
+    }
+    
+    public void DinahPrica()
+    {
+        int sound = PlayerPrefs.GetInt("sound");
+        GameObject dina = GameObject.Find("Scena1/Character1");
+        if (i == dinahVoices.Length)
+            i = 0;
+        dina.audio.clip = dinahVoices[i];
+        i++;
+        if(sound==1)
+        dina.audio.Play();
+    }
+    
+    public void AriaPrica()
+    {
+        int sound = PlayerPrefs.GetInt("sound");
+        GameObject aria = GameObject.Find("Scena2/Character2");
+        if (i == ariaVoices.Length)
+            i = 0;
+        aria.audio.clip = ariaVoices[i];
+        i++;
+        if (sound == 1)
+            aria.audio.Play();
+    }
+    
+    public void PhilipPrica()
+    {
+        int sound = PlayerPrefs.GetInt("sound");
+        GameObject philip = GameObject.Find("Scena3/Character3");
+        if (i == philipVoices.Length)
+            i = 0;
+        philip.audio.clip = philipVoices[i];
+        i++;
+        if (sound == 1)
+            philip.audio.Play();
+    }
+    
+    public void Character4Prica()
+    {
+        int sound = PlayerPrefs.GetInt("sound");
+        GameObject character4 = GameObject.Find("Scena4/Character4");
+        if (i == character4Voices.Length)
+            i = 0;
+        character4.audio.clip = character4Voices[i];
+        i++;
+        if (sound == 1)
+            character4.audio.Play();
+    }
+}
