@@ -133,6 +133,7 @@ public static class Scenes
         var circles = Obj("Kruzici", holder);
         var kruzici = Enumerable.Range(1, 4).Select(i => Obj("Krug" + i, circles, active: false)).ToArray();
         var chooseGame = Enumerable.Range(1, 4).Select(i => Audio(Obj("ChooseGame" + i, characters), "choose game " + i)).ToArray();
+        var prica = Enumerable.Range(1, 4).Select(i => Audio(Obj("Prica" + i, characters), "story " + i)).ToArray();
 
         // Sound.
         var soundGo = Obj("Sound");
@@ -167,7 +168,7 @@ public static class Scenes
         var volume = Add<Slider>(Obj("VolumeSlider", settings));
         volume.value = 1;
         volume.onValueChanged.AddListener(_ => menu.ChangeVolume(volume));
-        (menu.prica11, menu.prica21, menu.prica31, menu.prica41) = (voices[0], voices[1], voices[2], voices[3]);
+        (menu.prica11, menu.prica21, menu.prica31, menu.prica41) = (prica[0], prica[1], prica[2], prica[3]);
         (menu.prica12, menu.prica22, menu.prica32, menu.prica42) = (chooseGame[0], chooseGame[1], chooseGame[2], chooseGame[3]);
         menu.voice = sound;
 
@@ -210,7 +211,7 @@ public static class Scenes
         glavna.buttonsFlurry = flurry;
         (glavna.aboutDialog, glavna.homeSound, glavna.komunikacija) = (about, homeSound, komunikacija.gameObject);
         (glavna.katanac2, glavna.katanac3, glavna.unlockAllDugme) = (Obj("Katanac2", heads), Obj("Katanac3", heads), unlockAll);
-        (glavna.prica1, glavna.prica2, glavna.prica3, glavna.prica4) = (voices[0], voices[1], voices[2], voices[3]);
+        (glavna.prica1, glavna.prica2, glavna.prica3, glavna.prica4) = (prica[0], prica[1], prica[2], prica[3]);
         glavna.chooseIcon = Add<Image>(Obj("ChooseIcon", gameMode));
         glavna.characters = characters;
         glavna.kruzici = kruzici;

@@ -163,6 +163,7 @@ public class GlavnaBiranje : MonoBehaviour
         }
         startingSlider = true;
         showAdds = true;
+        PlayerPrefs.SetInt("brUlaza", PlayerPrefs.GetInt("brUlaza") + 1);
     }
     void LateUpdate()
     {
@@ -496,6 +497,11 @@ public class GlavnaBiranje : MonoBehaviour
         {
             unlockAllDugme.SetActive(true);
         }
+    }
+
+    public void Kupljen3()
+    {
+        PlayerPrefs.SetString("Otkljucan4", "aaaaa");
     }
 
     public void OtkljucajSve()

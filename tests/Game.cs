@@ -12,29 +12,39 @@ using Xunit;
 public static class Game
 {
     public static readonly List<string> Log = new List<string>();
+    public static StringWriter Output = new StringWriter();
 
     static Game() => Application.logMessageReceived += (text, _, type) => Log.Add(type + ": " + text);
+
+    /// <summary>The scripts' static fields as they stand before any test runs.</summary>
+    static readonly (FieldInfo field, object value)[] initial = typeof(ButtonManager).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Fresh(f.GetValue(null)))).ToArray();
+
+    static object Fresh(object value) => value switch
+    {
+        Array a => a.Clone(),
+        System.Collections.IDictionary d => Activator.CreateInstance(d.GetType(), d),
+        _ => value,
+    };
 
     /// <summary>A fresh run: no objects, the scripts' statics as at start, an empty data folder.</summary>
     public static string Start(string scene = "Loading", string data = null)
     {
         Engine.Reset();
-        foreach (var type in typeof(ButtonManager).Assembly.GetTypes())
-        {
-            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
-                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in initial) field.SetValue(null, Fresh(value));
         data ??= Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N"));
         Host.Start(data);
         if (scene != "Loading") Engine.LoadScene(scene);
         Log.Clear();
+        Console.SetOut(Output = new StringWriter());
         return data;
     }
 
     public static void Do(params string[] commands)
     {
-        foreach (var c in commands) Assert.True(Host.Execute(c), c);
+        foreach (var c in commands)
+            Assert.True(Host.Execute(c), c + "\n" + string.Join("\n", Output.ToString().Split('\n').TakeLast(12)));
     }
 
     public static GameObject Find(string name) => Host.Find(name);
