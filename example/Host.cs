@@ -12,14 +12,14 @@ using UnityEngine.UI;
 public static class Host
 {
     /// <summary>Sets the phone's screen and paths, registers the scenes and loads "Loading".</summary>
-    public static void Start(string persistentDataPath)
+    public static void Start(string persistentDataPath, string serverPath = null)
     {
         Screen.width = 720;
         Screen.height = 1280;
         Screen.dpi = 320;
         Application.dataPath = AppContext.BaseDirectory;
         Application.persistentDataPath = persistentDataPath;
-        Scenes.Register("file://" + Path.Combine(AppContext.BaseDirectory, "MoreGamesServer") + "/");
+        Scenes.Register(serverPath ?? "file://" + Path.Combine(AppContext.BaseDirectory, "MoreGamesServer") + "/");
         Engine.LoadScene("Loading");
     }
 

@@ -10,7 +10,7 @@ public static class Program
     {
         var data = Environment.GetEnvironmentVariable("DRESSUP_DATA")
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "dressup-game");
-        Host.Start(data);
+        Host.Start(data, Environment.GetEnvironmentVariable("DRESSUP_SERVER"));
         string line;
         while ((line = Console.ReadLine()) != null) Host.Execute(line);
         Application.Quit();

@@ -29,12 +29,12 @@ public static class Game
     };
 
     /// <summary>A fresh run: no objects, the scripts' statics as at start, an empty data folder.</summary>
-    public static string Start(string scene = "Loading", string data = null)
+    public static string Start(string scene = "Loading", string data = null, string server = null)
     {
         Engine.Reset();
         foreach (var (field, value) in initial) field.SetValue(null, Fresh(value));
         data ??= Path.Combine(Path.GetTempPath(), "dressup-test-" + Guid.NewGuid().ToString("N"));
-        Host.Start(data);
+        Host.Start(data, server);
         if (scene != "Loading") Engine.LoadScene(scene);
         Log.Clear();
         Console.SetOut(Output = new StringWriter());
@@ -59,6 +59,10 @@ public static class Game
         Do("wait 3.3");
         Assert.Equal("ScenaPlay", Application.loadedLevelName);
     }
+
+    /// <summary>Holds fingers at these world points (none lifts them).</summary>
+    public static void Touch(params Vector3[] world) =>
+        Do("touch" + string.Concat(world.Select(w => Camera.main.WorldToScreenPoint(w)).Select(p => FormattableString.Invariant($" {p.x} {p.y}"))));
 
     public static void NoExceptions() => Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
 }
