@@ -978,7 +978,7 @@ public class ButtonManager : MonoBehaviour
                     {
                         StartCoroutine(Character4Talk());
                     }
-                    buttonKomunikacija.SendMessage("ButtonClick", "Scenaplay***Character3");
+                    buttonKomunikacija.SendMessage("ButtonClick", "Scenaplay***Character4");
                     break;
                 }
             case "dugmeElem1":

@@ -50,14 +50,16 @@ public static class Game
     public static GameObject Find(string name) => Host.Find(name);
     public static T Get<T>(string name) => Find(name).GetComponent<T>();
 
-    /// <summary>Menu to play scene as the player goes: a character, then the loading screen.</summary>
-    public static void EnterPlay(int character = 1, string mode = null)
+    /// <summary>Menu to play scene as the player goes: a character and a mode, then the loading
+    /// screen; settled, the categories have scrolled in.</summary>
+    public static void EnterPlay(int character = 1, string mode = null, bool settled = true, string data = null)
     {
-        Start();
+        Start(data: data);
         Do("wait 2.1", $"click Glavni Character{character}Click");
         if (mode != null) Do($"click Glavni {mode}");
-        Do("wait 3.3");
+        Do("wait 3.1");
         Assert.Equal("ScenaPlay", Application.loadedLevelName);
+        if (settled) Do("wait 1.3");
     }
 
     /// <summary>Holds fingers at these world points (none lifts them).</summary>
