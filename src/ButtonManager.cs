@@ -163,7 +163,7 @@ public class ButtonManager : MonoBehaviour
         for (int i = 0; i < 4; i++)
         {
             //if active scene
-            if (i == redBrojLika && isMakeUp!=2)
+            if (i == redBrojLika)
             {
                 vilaPlay = s[i];
                 vilaPlay.SetActive(true);
@@ -192,6 +192,10 @@ public class ButtonManager : MonoBehaviour
 ////////////// Dress up po defaultu
             btnMakeUp.SetActive(true);
             btnDressUp.SetActive(false);
+        }
+        if (isMakeUp == 2)
+        {
+            StartCoroutine(StartPhotoSeassion());
         }
         menjajPozadinu.Promeni(false);
 ////////slider

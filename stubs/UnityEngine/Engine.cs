@@ -76,6 +76,7 @@ namespace UnityEngine
             Time.frameCount = 0;
             Input.Clear();
             AudioListener.volume = 1;
+            WebCamTexture.devices = WebCamTexture.DefaultDevices();
             Application.openedURLs.Clear();
             Application.quitRequested = false;
             AndroidJavaObject.calls.Clear();
