@@ -87,6 +87,7 @@ public static class Scenes
         Add<SpriteRenderer>(Obj("Background", null, 0, 0, 10));
         var flurry = Comm<DugmiciKomunikacija>("DugmiciKomunikacija");
         var komunikacija = Comm<Komunikacija>("Komunikacija");
+        Comm<FB_myManager>("Facebook");
         var homeSound = Obj("HomeSound");
         Audio(homeSound, "home music").loop = true;
 
