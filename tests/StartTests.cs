@@ -20,4 +20,15 @@ public class StartTests
         Assert.True(dinah.isPlaying);
         Game.NoExceptions();
     }
+
+    [Fact]
+    public void SampleSessionRunsToItsEndWithoutAnException()
+    {
+        Game.Start();
+        foreach (var line in System.IO.File.ReadAllLines(System.IO.Path.Combine(System.AppContext.BaseDirectory, "sesija.txt")))
+            Game.Do(line);
+        Assert.Equal("ScenaMain", Application.loadedLevelName);
+        Assert.False(Game.Find("HomeSound").activeSelf);
+        Game.NoExceptions();
+    }
 }

@@ -51,8 +51,6 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public float pixelsPerUnit { get; private set; }
         public Bounds bounds { get; private set; }
 
         /// <summary>The pivot is a fraction of the rect; 100 pixels make a unit.</summary>
@@ -61,7 +59,7 @@ namespace UnityEngine
             float w = rect.width / pixelsPerUnit, h = rect.height / pixelsPerUnit;
             return new Sprite
             {
-                texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit,
+                texture = texture,
                 bounds = new Bounds(new Vector3((0.5f - pivot.x) * w, (0.5f - pivot.y) * h, 0), new Vector3(w, h, 0.2f)),
             };
         }

@@ -213,7 +213,6 @@ namespace UnityEngine
             foreach (var co in routines.ToList())
             {
                 if (co.done || co.endOfFrame != endOfFrame || Time.frameCount < co.readyFrame || Time.time + 1e-4f < co.readyTime) continue;
-                if (co.waitingFor != null && !co.waitingFor.done) continue;
                 Advance(co);
             }
             routines.RemoveAll(r => r.done);
@@ -221,7 +220,6 @@ namespace UnityEngine
 
         static void Advance(Coroutine co)
         {
-            co.waitingFor = null;
             co.endOfFrame = false;
             co.readyTime = 0;
             co.readyFrame = Time.frameCount + 1;
@@ -242,7 +240,6 @@ namespace UnityEngine
                     case IEnumerator nested: co.stack.Push(nested); continue;
                     case WaitForSeconds w: co.readyTime = Time.time + w.seconds; return;
                     case WaitForEndOfFrame: co.endOfFrame = true; co.readyFrame = Time.frameCount; return;
-                    case Coroutine other: co.waitingFor = other; return;
                     default: return;
                 }
             }

@@ -19,25 +19,23 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>(), buttonsHeld = new HashSet<int>();
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
+        static readonly HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>();
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
         static readonly List<Touch> touches = new List<Touch>();
 
         public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButtonDown(int button) => buttonsDown.Contains(button);
         public static bool GetMouseButtonUp(int button) => buttonsUp.Contains(button);
-        public static bool GetMouseButton(int button) => buttonsHeld.Contains(button);
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-        public static bool GetKey(KeyCode key) => keysHeld.Contains(key);
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => touches[index];
 
         // The host's side: each press and release holds for the next frame.
-        public static void PressMouse(Vector3 position) { mousePosition = position; buttonsDown.Add(0); buttonsHeld.Add(0); }
-        public static void ReleaseMouse(Vector3 position) { mousePosition = position; buttonsUp.Add(0); buttonsHeld.Remove(0); }
-        public static void PressKey(KeyCode key) { keysDown.Add(key); keysHeld.Add(key); }
-        public static void ReleaseKey(KeyCode key) { keysUp.Add(key); keysHeld.Remove(key); }
+        public static void PressMouse(Vector3 position) { mousePosition = position; buttonsDown.Add(0); }
+        public static void ReleaseMouse(Vector3 position) { mousePosition = position; buttonsUp.Add(0); }
+        public static void PressKey(KeyCode key) => keysDown.Add(key);
+        public static void ReleaseKey(KeyCode key) => keysUp.Add(key);
 
         /// <summary>Holds a finger at each position; none lifts them. The first finger is also mouse button 0.</summary>
         public static void SetTouches(params Vector2[] positions)
@@ -63,7 +61,7 @@ namespace UnityEngine
         internal static void Clear()
         {
             EndFrame();
-            buttonsHeld.Clear(); keysHeld.Clear(); touches.Clear();
+            touches.Clear();
             mousePosition = Vector3.zero;
         }
     }

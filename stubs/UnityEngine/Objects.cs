@@ -125,7 +125,6 @@ namespace UnityEngine
         public Renderer renderer => GetComponent<Renderer>();
         public AudioSource audio => GetComponent<AudioSource>();
         public Animation animation => GetComponent<Animation>();
-        public Collider collider => GetComponent<Collider>();
         public Collider2D collider2D => GetComponent<Collider2D>();
 
         /// <summary>By name among active objects, or by path from a root when the name has a "/".</summary>
@@ -169,7 +168,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         internal virtual void OnAdded() { }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
@@ -180,7 +178,6 @@ namespace UnityEngine
         public Renderer renderer => gameObject.renderer;
         public AudioSource audio => gameObject.audio;
         public Animation animation => gameObject.animation;
-        public Collider collider => gameObject.collider;
         public Collider2D collider2D => gameObject.collider2D;
     }
 
@@ -198,7 +195,6 @@ namespace UnityEngine
                     Engine.Call(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class Coroutine : YieldInstruction
@@ -210,7 +206,6 @@ namespace UnityEngine
         internal int readyFrame;
         internal float readyTime;
         internal bool endOfFrame;
-        internal Coroutine waitingFor;
     }
 
     public class MonoBehaviour : Behaviour
@@ -226,12 +221,9 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
@@ -260,9 +252,6 @@ namespace UnityEngine
         }
 
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 

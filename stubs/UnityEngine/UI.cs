@@ -1,19 +1,11 @@
 // Stand-in for Unity's UI and events (UnityEngine.UI: Graphic, Text, Image, Scrollbar, Slider,
-// GraphicRaycaster; UnityEngine.Events: UnityEvent, UnityAction). Nothing is drawn: each keeps its
+// GraphicRaycaster; UnityEngine.Events: UnityEvent<T0>, UnityAction<T0>). Nothing is drawn: each keeps its
 // value, and a Scrollbar or Slider fires the listeners that the scene wired when its value changes.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
-    }
 
     public class UnityEvent<T0>
     {
