@@ -64,6 +64,24 @@ public static class Scenes
         return cam;
     }
 
+    /// <summary>The music and sound toggles, each an ON and an OFF button in a holder that slides, and
+    /// the about button, one under another from the top.</summary>
+    static (GameObject, GameObject, GameObject, GameObject) Toggles(GameObject desno, float x, float top)
+    {
+        GameObject Holder(string name, float y)
+        {
+            var holder = Obj(name, desno, x, y, -3);
+            Add<Animator>(holder);
+            Add<Animation>(holder);
+            return holder;
+        }
+        var music = Holder("btnMusic", top);
+        var sound = Holder("btnSound", top - 2);
+        Add<Animator>(Tap("btnAbout", desno, x, top - 4, -3));
+        return (Tap("btnMusicON", music, x, top, -3), Tap("btnMusicOFF", music, x, top, -3, active: false),
+            Tap("btnSoundON", sound, x, top - 2, -3), Tap("btnSoundOFF", sound, x, top - 2, -3, active: false));
+    }
+
     static T Comm<T>(string name) where T : Component => Add<T>(Obj(name));
 
     // ---------------------------------------------------------------- Loading
@@ -96,21 +114,7 @@ public static class Scenes
         var buttons = Obj("Buttons", canvas);
         var desno = Obj("DugmiciDesno", buttons, 6, 10, -3);
         Add<ZalepiDesnoGoreMain>(desno);
-        GameObject Toggle(string name, float y)
-        {
-            var holder = Obj(name, desno, 6, y, -3);
-            Add<Animator>(holder);
-            Add<Animation>(holder);
-            return holder;
-        }
-        var btnMusic = Toggle("btnMusic", 10);
-        var btnSound = Toggle("btnSound", 8);
-        var btnAbout = Tap("btnAbout", desno, 6, 6, -3);
-        Add<Animator>(btnAbout);
-        var musicON = Tap("btnMusicON", btnMusic, 6, 10, -3);
-        var musicOFF = Tap("btnMusicOFF", btnMusic, 6, 10, -3, active: false);
-        var soundON = Tap("btnSoundON", btnSound, 6, 8, -3);
-        var soundOFF = Tap("btnSoundOFF", btnSound, 6, 8, -3, active: false);
+        var (musicON, musicOFF, soundON, soundOFF) = Toggles(desno, 6, 10);
         Tap("btnSettings", buttons, 6, 3, -3);
         Tap("btnSoundSettings", buttons, -6, 10, -3);
         Tap("btnShop", buttons, -6, 8, -3);
@@ -263,20 +267,7 @@ public static class Scenes
         buttons.transform.localPosition = new Vector3(0, -25, -3);
         var desno = Obj("DugmiciDesno", buttons, 6, 10, -3);
         Add<ZalepiDesno>(desno);
-        GameObject Toggle(string name, float y)
-        {
-            var holder = Obj(name, desno, 5, y, -3);
-            Add<Animator>(holder);
-            Add<Animation>(holder);
-            return holder;
-        }
-        var btnMusic = Toggle("btnMusic", 12);
-        var btnSound = Toggle("btnSound", 10);
-        Add<Animator>(Tap("btnAbout", desno, 5, 8, -3));
-        var musicON = Tap("btnMusicON", btnMusic, 5, 12, -3);
-        var musicOFF = Tap("btnMusicOFF", btnMusic, 5, 12, -3, active: false);
-        var soundON = Tap("btnSoundON", btnSound, 5, 10, -3);
-        var soundOFF = Tap("btnSoundOFF", btnSound, 5, 10, -3, active: false);
+        var (musicON, musicOFF, soundON, soundOFF) = Toggles(desno, 5, 12);
         Tap("btnSettings", desno, 5, 6, -3);
         var levo = Obj("btnDesno", buttons, -6, 12, -3);
         Add<ZalepiLevo>(levo);
