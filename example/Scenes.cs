@@ -54,6 +54,13 @@ public static class Scenes
         return a;
     }
 
+    /// <summary>Music or an ambient sound: loops, and plays whenever its object is active.</summary>
+    static void Music(GameObject go, string clip)
+    {
+        var a = Audio(go, clip);
+        a.loop = a.playOnAwake = true;
+    }
+
     static TextMesh Label(string name, GameObject parent) => Add<TextMesh>(Obj(name, parent));
 
     static GameObject Camera()
@@ -107,7 +114,7 @@ public static class Scenes
         var komunikacija = Comm<Komunikacija>("Komunikacija");
         Comm<FB_myManager>("Facebook");
         var homeSound = Obj("HomeSound");
-        Audio(homeSound, "home music").loop = true;
+        Music(homeSound, "home music");
 
         // The menu's buttons: the three right ones slide down under btnSettings.
         var canvas = Obj("Canvas");
@@ -254,7 +261,7 @@ public static class Scenes
         var komunikacija = Comm<Komunikacija>("Komunikacija");
         Add<AD_tools2>(Obj("Chartboost"));
         var backMusic = Obj("BackMusic");
-        Audio(backMusic, "game music").loop = true;
+        Music(backMusic, "game music");
 
         // The scene's background, its six ambient sounds, and the main buttons.
         var mainScena = Obj("MainScena");
@@ -262,7 +269,7 @@ public static class Scenes
         Add<SpriteRenderer>(background);
         Add<Animator>(Obj("Loading", mainScena));
         var pozadine = Obj("Pozadine", mainScena);
-        var poz = Enumerable.Range(1, 6).Select(i => { var p = Obj("Poz" + i, pozadine, active: false); Audio(p, "ambient " + i).loop = true; return p; }).ToArray();
+        var poz = Enumerable.Range(1, 6).Select(i => { var p = Obj("Poz" + i, pozadine, active: false); Music(p, "ambient " + i); return p; }).ToArray();
         var buttons = Obj("Buttons", mainScena);
         buttons.transform.localPosition = new Vector3(0, -25, -3);
         var desno = Obj("DugmiciDesno", buttons, 6, 10, -3);

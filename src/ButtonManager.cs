@@ -224,7 +224,10 @@ public class ButtonManager : MonoBehaviour
                 if (scrollbar.value == 0)
                 {
                     startingSlider = false;
-                    ClickButton1();//skroluje dress up elemente
+                    if (isMakeUp == 0)
+                        ClickButton1();//skroluje dress up elemente
+                    else if (isMakeUp == 1)
+                        ClickButton9();
                 }
             }
             else
@@ -1968,7 +1971,7 @@ public class ButtonManager : MonoBehaviour
                 efekti.Play();
 
             }
-            else if (makeUpDeo == 1)
+            else if (makeUpDeo == 1 && index == 0)
             {
                 efekti.transform.localPosition = new Vector3(-0.85f, -4.30f);
                 efekti.Play();

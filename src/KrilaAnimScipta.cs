@@ -60,7 +60,7 @@ public class KrilaAnimScipta : MonoBehaviour {
 			gameObject.GetComponent<SpriteRenderer>().sprite = wings[2];
 			yield return new WaitForSeconds(0.1f);
 			gameObject.GetComponent<SpriteRenderer>().sprite = wings[1];
-			
+			yield return new WaitForSeconds(0.1f);
 		}
 	}
 }

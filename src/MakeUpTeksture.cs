@@ -62,7 +62,7 @@ public class MakeUpTeksture : MonoBehaviour {
 		RemoveDef(elem);
 		try
 		{
-			if (path != oldPath)
+			if (path != oldPath || shuffle)
 			{
 
                 if (path.Contains("Kosa"))

@@ -68,7 +68,7 @@ public class MenjajTeksturu : MonoBehaviour {
 		RemoveDef(elem);
 		try
 		{
-			if (path != oldPath)
+			if (path != oldPath || shuffle)
 			{
 				Sprite[] tmp = Resources.LoadAll<Sprite>(path);
 				deloviHolder[elem].sprite = tmp[0];

@@ -251,13 +251,12 @@ public class PodesiMoreGamesWWW : MonoBehaviour {
 				// The 3D box collider is sized to the sprite so raycasts hit the visible image.
 				boxc.center = spr.bounds.center;
 				boxc.size = spr.bounds.size;
-
-				br_banner++;
 			}
 			catch{
 
 			}
 			
+			br_banner++;
 			brBaneraURedu++;
 			br++;
 		}

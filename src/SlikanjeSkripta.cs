@@ -248,6 +248,8 @@ public class SlikanjeSkripta : MonoBehaviour {
 		SlikaGame.SetActive(false);
 		Zatamni.SetActive(false);
 		buttonsCategories.SetActive(true);
+		maskBackground.SetActive(true);
+		mainCollider.enabled = true;
 		Dugmici.transform.localPosition = new Vector3(0,-25,-3);
 		transform.parent.gameObject.SetActive(false);
 		gameObject.SetActive(false);

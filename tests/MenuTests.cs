@@ -58,7 +58,7 @@ public class MenuTests
     public void MenuStartFollowsStoredSettingsOnWhenNotStored()
     {
         var glavna = Menu();
-        Assert.True(glavna.soundON.activeSelf && glavna.musicON.activeSelf && glavna.homeSound.activeSelf);
+        Assert.True(glavna.soundON.activeSelf && glavna.musicON.activeSelf && glavna.homeSound.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0.9f, glavna.prica1.volume);
         Assert.True(AD_tools2.bannerShown);
 

@@ -18,8 +18,9 @@ public class MoreGamesTests
         return "file://" + dir + "/";
     }
 
-    static string Game1(string slika) =>
-        $"<draleTec><Igra><Slika>{slika}</Slika><Naziv>One</Naziv><Adresa>market://details?id=one</Adresa></Igra></draleTec>";
+    /// <summary>A list of games with these pictures, each game i at market://details?id=gameI.</summary>
+    static string Games(params string[] slike) => "<draleTec>" + string.Concat(slike.Select((slika, i) =>
+        $"<Igra><Slika>{slika}</Slika><Naziv>Game {i}</Naziv><Adresa>market://details?id=game{i}</Adresa></Igra>")) + "</draleTec>";
 
     static void OpenDialog()
     {
@@ -80,15 +81,21 @@ public class MoreGamesTests
     }
 
     [Fact]
-    public void APictureOutsideTheCacheIsNeitherSavedNorRead()
+    public void APictureOutsideTheCacheIsNeitherSavedNorReadAndEachBannerOpensItsOwnGame()
     {
-        var data = Game.Start(server: Server(Game1("../outside.png"), "outside.png"));
+        var data = Game.Start(server: Server(Games("../outside.png", "two.png"), "outside.png", "two.png"));
         Game.Do("wait 2.1");
         Assert.True(UcitajSaServera.bAzurirano);
         Assert.False(File.Exists(Path.Combine(data, "outside.png")));
         File.Copy(Path.Combine(System.AppContext.BaseDirectory, "MoreGamesServer", "game1.png"), Path.Combine(data, "outside.png"));
         Game.Do("click MoreGamesDialog SetActive true", "wait 1.2");
         Assert.Null(Game.Find("4").transform.Find("slika").GetComponent<SpriteRenderer>().sprite);
+        Game.Do("tap 4");
+        Game.Touch(new Vector3(0, 0, 0));
+        Game.Touch(new Vector3(0, 4, 0));
+        Game.Touch();
+        Game.Do("tap 5");
+        Assert.Equal(new[] { "market://details?id=game0", "market://details?id=game1" }, Application.openedURLs);
     }
 
     [Fact]

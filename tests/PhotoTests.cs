@@ -62,12 +62,15 @@ public class PhotoTests
         Game.Do("tap btnCancelSlike");
         Assert.Equal(new Vector3(0, 4, 0), scena.position);
         Assert.False(Active("MenuSlikanje") || Active("SlikaGame"));
-        Assert.True(Active("Canvas/ButtonsCategories"));
+        Assert.True(Active("Canvas/ButtonsCategories") && Active("Canvas/MaskBackground"));
         Assert.Equal(new Vector3(0, -25, -3), Game.Find("MainScena/Buttons").transform.localPosition);
         Assert.False(((WebCamTexture)Camera().Slika.mainTexture).isPlaying);
+        Game.Do("tap Character1");
 
         Game.Do("tap btnKamera", "tap btnTakePhoto", "wait 0.1", "key escape");
         Assert.False(Active("MenuSlikanje"));
+        Assert.True(Active("Canvas/MaskBackground"));
+        Game.Do("tap Character1");
         Assert.Contains("callFlurry(kamera***escape)", AndroidJavaObject.calls);
         Assert.Equal("ScenaPlay", Application.loadedLevelName);
     }
@@ -133,6 +136,9 @@ public class PhotoTests
         Assert.True(((WebCamTexture)Camera().Slika.mainTexture).isPlaying);
         Game.Do("wait 2");
         Game.NoExceptions();
+        Assert.Equal(new Vector3(0, 2, -3), scena.transform.localPosition);
+        Assert.Equal(2, scena.transform.localScale.x);
+        Assert.True(((WebCamTexture)Camera().Slika.mainTexture).isPlaying);
 
         Game.Do("tap btnCancelSlike", "wait 1.1");
         Assert.Equal("Loading", Application.loadedLevelName);

@@ -27,11 +27,13 @@ public class PlayTests
         Assert.True(Game.Find("btnMusicON").activeSelf && Game.Find("BackMusic").activeSelf);
         Assert.True(Game.Find("btnDressUp").activeSelf && !Game.Find("btnMakeUp").activeSelf);
 
-        Game.Do("wait 1.3");
+        Game.Do("wait 1.8");
         Assert.Equal(0, Game.Get<Scrollbar>("Canvas/Panel/Scroll View/Scrollbar").value);
-        Assert.Equal("Ikone/Character1/Ukrasi za kosu/3", Game.Get<Image>("Canvas/Panel/Elementi/Button3/Image3").sprite.name);
-        Assert.Equal("active", Game.Get<Image>("Canvas/Panel/Scroll View/ContentPanel/Button1").sprite.name);
-        Assert.Contains("callFlurry(Scenaplay***btnDressUp1)", AndroidJavaObject.calls);
+        Assert.Equal("Ikone/Character1/Rukavice/3", Game.Get<Image>("Canvas/Panel/Elementi/Button3/Image3").sprite.name);
+        Assert.Equal("active", Game.Get<Image>("Canvas/Panel/Scroll View/ContentPanel/Button7").sprite.name);
+        Assert.Contains("callFlurry(Scenaplay***btnMakeUp2)", AndroidJavaObject.calls);
+        Assert.Equal(new Vector3(0, -5, 0), scena.transform.localPosition);
+        Assert.True(Game.Find("btnDressUp").activeSelf && !Game.Find("btnMakeUp").activeSelf);
         Assert.All(Enumerable.Range(1, 6), i => Assert.False(Lock(i).activeSelf));
         Game.NoExceptions();
     }
@@ -92,6 +94,14 @@ public class PlayTests
     }
 
     [Fact]
+    public void AfterMakeUpTheDressEffectPlaysOnTheDress()
+    {
+        Game.EnterPlay(3);
+        Game.Do("tap btnMakeUp", "wait 1", "tap btnDressUp", "wait 1", "tap dugmeElem7");
+        Assert.Equal(new Vector3(-0.5f, 1.93f, 0), Game.Find("Efekti").transform.localPosition);
+    }
+
+    [Fact]
     public void HairItemHidesTheDefaultHairAndTakingItOffShowsIt()
     {
         Game.EnterPlay();
@@ -118,8 +128,10 @@ public class PlayTests
 
         var pozadina = Game.Get<PromeniPozadinu>("PromeniPozadinu");
         Assert.True(Game.Get<AudioSource>("MainScena/Pozadine/Poz3").enabled);
+        Assert.True(Game.Get<AudioSource>("MainScena/Pozadine/Poz1").isPlaying);
         pozadina.UgasiZvukPozadine();
         Assert.False(Game.Get<AudioSource>("MainScena/Pozadine/Poz3").enabled);
+        Assert.False(Game.Get<AudioSource>("MainScena/Pozadine/Poz1").isPlaying);
         pozadina.ResetPozadine();
         Assert.False(Game.Find("MainScena/Pozadine/Poz1").activeSelf);
         Assert.Null(Game.Get<SpriteRenderer>("MainScena/Background").sprite);
@@ -149,6 +161,19 @@ public class PlayTests
         foreach (var part in new[] { "Haljina", "Majica", "Suknja", "Rukavice", "Cipele", "Narukvica", "Dodaci", "Ukras za kosu", "Kosa", "Oci", "Trepavice", "Usne", "Face Paint", "Ogrlica" })
             Assert.StartsWith("Odeca/Character4/", Part(part, 4).sprite.name);
         Assert.StartsWith("Pozadine/", Game.Get<SpriteRenderer>("MainScena/Background").sprite.name);
+    }
+
+    [Fact]
+    public void ShufflePutsOnEvenTheItemWornByHand()
+    {
+        Game.EnterPlay();
+        Game.Do("click ButtonManager ClickElement3", "tap btnMakeUp", "wait 1", "click ButtonManager ClickElement5");
+        Game.Get<MenjajTeksturu>("Teksture1").PromeniOdecu(0, 0, 3, true);
+        Game.Get<MakeUpTeksture>("Teksture1").MakeUp(0, 1, 5, true);
+        Assert.Equal("Odeca/Character1/Haljine/3/1", Part("Haljina").sprite.name);
+        Assert.Equal("Odeca/Character1/Kosa/5/1", Part("Kosa").sprite.name);
+        Game.Do("click ButtonManager ClickElement5");
+        Assert.Equal("prazna", Part("Kosa").sprite.name);
     }
 
     [Fact]
@@ -269,9 +294,11 @@ public class PlayTests
     public void MusicAndSoundTogglesAreKeptAndVoiceFollowsThem()
     {
         Game.EnterPlay();
+        var music = Game.Get<AudioSource>("BackMusic");
+        Assert.True(music.isPlaying);
         Game.Do("tap btnMusicON");
         Assert.Equal(0, PlayerPrefs.GetInt("zvuk"));
-        Assert.False(Game.Find("BackMusic").activeSelf);
+        Assert.False(Game.Find("BackMusic").activeSelf || music.isPlaying);
         Game.Do("tap btnSoundON");
         Assert.Equal(0, PlayerPrefs.GetInt("sound"));
         Assert.True(Game.Find("btnSoundOFF").activeSelf);
@@ -282,7 +309,7 @@ public class PlayTests
         glavna.MusicControl();
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
         Assert.Equal(1, PlayerPrefs.GetInt("zvuk"));
-        Assert.True(Game.Find("BackMusic").activeSelf && Game.Find("btnMusicON").activeSelf);
+        Assert.True(music.isPlaying && Game.Find("btnMusicON").activeSelf);
         Game.Get<Voice>("Voice").PlaySoundKamera();
         Assert.True(Game.Get<AudioSource>("Voice/Kamera").isPlaying);
     }
@@ -318,6 +345,9 @@ public class PlayTests
         var wings = Part("krila");
         var seen = new System.Collections.Generic.HashSet<string>();
         for (int i = 0; i < 40; i++) { Game.Do("wait 0.1"); seen.Add(hair.sprite.name); seen.Add(wings.sprite.name); }
+        var frames = "";
+        for (int i = 0; i < 40; i++) { Game.Do("wait 0.02"); if (!frames.EndsWith(wings.sprite.name[^1])) frames += wings.sprite.name[^1]; }
+        Assert.Contains("1232", frames);
         Assert.Superset(new System.Collections.Generic.HashSet<string> { "Odeca/Dinah/Kosa/1/1", "Odeca/Dinah/Kosa/1/2", "Odeca/Dinah/Kosa/1/3", "Odeca/Dinah/Cipele/1/1", "Odeca/Dinah/Cipele/1/3" }, seen);
         hair.GetComponent<KosaAnimSkripta>().ChangeHair("Odeca/Dinah/Kosa/2");
         wings.GetComponent<KrilaAnimScipta>().ChangeWings("Odeca/Dinah/Cipele/2");

@@ -49,6 +49,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
+        /// <summary>Plays when the source or its object becomes active; stops when either is switched off.</summary>
+        public bool playOnAwake;
         float startedAt = -1;
 
         /// <summary>Plays to the clip's end; a disabled source or one on an inactive object does not play.</summary>
@@ -61,6 +63,12 @@ namespace UnityEngine
         }
 
         public void Stop() => startedAt = -1;
+
+        internal override void Switched(bool on)
+        {
+            if (!on) Stop();
+            else if (playOnAwake && enabled) Play();
+        }
     }
 
     public static class AudioListener

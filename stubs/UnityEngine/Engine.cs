@@ -134,7 +134,10 @@ namespace UnityEngine
         {
             if (building != null || root.asset) return;
             foreach (var t in root.transform.Subtree().Where(t => t.gameObject.activeInHierarchy).ToList())
+            {
                 foreach (var mb in t.gameObject.components.OfType<MonoBehaviour>().ToList()) Enable(mb);
+                foreach (var b in t.gameObject.components.OfType<Behaviour>().ToList()) b.Switched(true);
+            }
         }
 
         static void Enable(MonoBehaviour mb)
@@ -147,6 +150,7 @@ namespace UnityEngine
         {
             if (building != null || go.asset || wasActive == go.activeInHierarchy) return;
             var affected = Reachable(go.transform).ToList();
+            foreach (var b in affected.SelectMany(t => t.gameObject.components.OfType<Behaviour>()).ToList()) b.Switched(!wasActive);
             foreach (var mb in affected.SelectMany(t => t.gameObject.components.OfType<MonoBehaviour>()).ToList())
             {
                 if (!wasActive) Enable(mb);

@@ -191,10 +191,14 @@ namespace UnityEngine
             {
                 if (value == !disabled) return;
                 disabled = !value;
+                if (gameObject.activeInHierarchy) Switched(value);
                 if (this is MonoBehaviour mb && mb.awoken && gameObject.activeInHierarchy)
                     Engine.Call(mb, value ? "OnEnable" : "OnDisable");
             }
         }
+
+        /// <summary>The component starts or stops taking part: its object became active or inactive, or it was enabled or disabled.</summary>
+        internal virtual void Switched(bool on) { }
     }
 
     public class Coroutine : YieldInstruction
