@@ -1706,6 +1706,7 @@ public class ButtonManager : MonoBehaviour
             musicOFF.SetActive(true);
             musicON.SetActive(false);
             backMusic.SetActive(false);
+            menjajPozadinu.UgasiZvukPozadine();
             zvuk = 0;
         }
         PlayerPrefs.SetInt("zvuk", zvuk);

@@ -295,10 +295,11 @@ public class PlayTests
     {
         Game.EnterPlay();
         var music = Game.Get<AudioSource>("BackMusic");
-        Assert.True(music.isPlaying);
+        var ambient = Game.Get<AudioSource>("MainScena/Pozadine/Poz1");
+        Assert.True(music.isPlaying && ambient.isPlaying);
         Game.Do("tap btnMusicON");
         Assert.Equal(0, PlayerPrefs.GetInt("zvuk"));
-        Assert.False(Game.Find("BackMusic").activeSelf || music.isPlaying);
+        Assert.False(Game.Find("BackMusic").activeSelf || music.isPlaying || ambient.isPlaying);
         Game.Do("tap btnSoundON");
         Assert.Equal(0, PlayerPrefs.GetInt("sound"));
         Assert.True(Game.Find("btnSoundOFF").activeSelf);
