@@ -2908,7 +2908,7 @@ public class ButtonManager : MonoBehaviour
         int[] random = new int[7];
         for (int i = 0; i < 7; i++)
         {
-            random[i] = UnityEngine.Random.Range(1, 6);
+            random[i] = UnityEngine.Random.Range(1, 7);
         }
 
         for (int i = 0; i < 7; i++)

@@ -401,7 +401,7 @@ public class GlavnaBiranje : MonoBehaviour
                                     break;
                                 case "btnCloseShop":
 
-                                    Camera.main.transform.localPosition = new Vector3(0, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z); Camera.main.orthographic = false;
+                                    Camera.main.transform.localPosition = new Vector3(0, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z); Camera.main.orthographic = true;
                                     shopDialog.SetActive(false);
                                     buttonsFlurry.SendMessage("ButtonClick", "ScenaBiranje***btnCloseShop");
                                     break;

@@ -119,7 +119,7 @@ public class MGSlider : MonoBehaviour {
 				mg_holder.localPosition = new Vector3(0, y_part, -3);
 			}
 
-			float sl_val = mg_holder.localPosition.y/PodesiMoreGamesWWW.pomRangeY;
+			float sl_val = PodesiMoreGamesWWW.pomRangeY > 0 ? mg_holder.localPosition.y/PodesiMoreGamesWWW.pomRangeY : 0;
 			if(sl_val > 1){
 				sl_val = 1;
 			}

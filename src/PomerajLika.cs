@@ -143,7 +143,7 @@ public class PomerajLika : MonoBehaviour {
 			
 		}
 		//Drugi touch
-		else if(DvaDole)
+		else if(DvaDole && Input.touchCount > 1)
 		{
 
 			

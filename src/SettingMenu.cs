@@ -47,6 +47,15 @@ public class SettingMenu : MonoBehaviour {
 		{
 			soundON.SetActive(false);
 			soundOFF.SetActive(true);
+
+			prica11.volume = 0.0f;
+			prica12.volume = 0.0f;
+			prica21.volume = 0.0f;
+			prica22.volume = 0.0f;
+			prica31.volume = 0.0f;
+			prica32.volume = 0.0f;
+			prica41.volume = 0.0f;
+			prica42.volume = 0.0f;
 		}
 
 

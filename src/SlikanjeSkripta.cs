@@ -84,7 +84,7 @@ public class SlikanjeSkripta : MonoBehaviour {
                 height = (int)(tmpHeight*0.65);
             }
             Debug.Log("Sirina: " + width + " Visina: " + height);
-            TeksturaKamera = new WebCamTexture(deviceName);
+            TeksturaKamera = new WebCamTexture(deviceName, width, height);
 		
 			camHeight = ""+TeksturaKamera.height;
 			camWidth = ""+TeksturaKamera.width;
@@ -99,6 +99,7 @@ public class SlikanjeSkripta : MonoBehaviour {
         catch (System.Exception e)
         {
             Debug.Log(e.ToString());
+            yield break;
         }
 		
 		while(TeksturaKamera.height<50){

@@ -77,8 +77,9 @@ public class UcitajSaServera : MonoBehaviour {
 				// A null XmlResolver stops external entities and DTDs referenced by the XML from
 				// being fetched.
 				xmlDocLoc.XmlResolver = null;
-				xmlDocLoc.LoadXml(streamReader.ReadToEnd());
+				string tekstXML = streamReader.ReadToEnd();
 				streamReader.Close();
+				xmlDocLoc.LoadXml(tekstXML);
 				ParseGameInfoLocal(xmlDocLoc.SelectNodes("draleTec/Igra"));
 				Debug.Log("LOC" + igre.Count);
 			}

@@ -60,7 +60,7 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject dina = GameObject.Find("Scena1/Character1");
-        if (i == dinahVoices.Length)
+        if (i >= dinahVoices.Length)
             i = 0;
         dina.audio.clip = dinahVoices[i];
         i++;
@@ -72,7 +72,7 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject aria = GameObject.Find("Scena2/Character2");
-        if (i == ariaVoices.Length)
+        if (i >= ariaVoices.Length)
             i = 0;
         aria.audio.clip = ariaVoices[i];
         i++;
@@ -84,7 +84,7 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject philip = GameObject.Find("Scena3/Character3");
-        if (i == philipVoices.Length)
+        if (i >= philipVoices.Length)
             i = 0;
         philip.audio.clip = philipVoices[i];
         i++;
@@ -96,7 +96,7 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject character4 = GameObject.Find("Scena4/Character4");
-        if (i == character4Voices.Length)
+        if (i >= character4Voices.Length)
             i = 0;
         character4.audio.clip = character4Voices[i];
         i++;

@@ -149,7 +149,10 @@ public class MenuTests
         Game.Do("tap btnSoundSettings");
         Assert.False(glavna.settingsDialog.activeSelf);   // not while the shop is open
         Game.Do("tap btnCloseShop", "tap btnSoundSettings");
+        Assert.True(Camera.main.orthographic);
         Assert.True(glavna.settingsDialog.activeSelf);
+        Game.Do("wait 0.02");
+        Assert.Equal(0f, Game.Get<SettingMenu>("SettingsDialog").prica12.volume);   // sound is off
         Game.Do("click SettingsDialog CloseDialog", "tap btnAbout");
         Assert.True(glavna.aboutDialog.activeSelf);
         Assert.False(AD_tools2.bannerShown);

@@ -159,6 +159,10 @@ public class PhotoTests
         Assert.Equal(2, scena.localScale.x, 3);
         Assert.Equal(90, scena.eulerAngles.z, 2);
         Assert.Equal(new Vector3(1, 5, 0), scena.position);
+        Game.Touch(new Vector3(3.5f, 0, 0));   // the second finger lifts
+        Game.Do("wait 0.1");
+        Game.NoExceptions();
+        Assert.Equal(2, scena.localScale.x, 3);
     }
 
     [Fact]

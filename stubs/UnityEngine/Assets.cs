@@ -87,6 +87,8 @@ namespace UnityEngine
 
         public WebCamTexture() : this(devices.Length > 0 ? devices[0].name : string.Empty) { }
         public WebCamTexture(string deviceName) { this.deviceName = deviceName; width = height = 16; }
+        /// <summary>Each stand-in camera has one mode, FrameSize, the nearest to any request.</summary>
+        public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight) : this(deviceName) { }
 
         public static WebCamDevice[] DefaultDevices() => new[]
         {
