@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -116,7 +115,6 @@ public class ButtonManager : MonoBehaviour
 
     #region variables to Buffer
     public static string lockedItems = "00dugmeElem6*01dugmeElem3*02dugmeElem1*03dugmeElem1*04dugmeElem6*06dugmeElem3*08elem5_m*09elem3_m*011elem3_m*012elem4_m*013elem4_m*05dugmeElem1*010elem6_m*07elem4_m10dugmeElem2*11dugmeElem5*12dugmeElem3*13dugmeElem4*14dugmeElem6*16dugmeElem4*18elem1_m*19elem6_m*111elem5_m*112elem2_m*113elem2_m*15dugmeElem4*110elem4_m*17elem5_m20dugmeElem5*21dugmeElem5*22dugmeElem2*23dugmeElem1*24dugmeElem1*26dugmeElem4*28elem3_m*29elem4_m*211elem1_m*212elem1_m*213elem6_m*25dugmeElem4*210elem4_m*27elem5_m30dugmeElem4*31dugmeElem4*32dugmeElem2*33dugmeElem4*34dugmeElem6*36dugmeElem6*38elem6_m*39elem2_m*311elem5_m*312elem2_m*313elem3_m*35dugmeElem5*310elem3_m*37elem6_m";
-    static Dictionary<string, int> bh;
     #endregion
     #endregion
 

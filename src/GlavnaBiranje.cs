@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -1087,6 +1086,4 @@ public class GlavnaBiranje : MonoBehaviour
         PlayerPrefs.SetInt("sound", test);
 
     }
-
-    private static Dictionary<string, int> bg;
 }
