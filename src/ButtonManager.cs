@@ -1752,28 +1752,28 @@ public class ButtonManager : MonoBehaviour
 
     private void DugmiciLevoAnimacija()
     {
-        string name_dugLike = "MainScena/Buttons/DugmiciDesno/btnMusic";
-        string name_dugAbout = "MainScena/Buttons/DugmiciDesno/btnSound";
-        string name_dugMoreGames = "MainScena/Buttons/DugmiciDesno/btnAbout";
+        string name_dugMusic = "MainScena/Buttons/DugmiciDesno/btnMusic";
+        string name_dugSound = "MainScena/Buttons/DugmiciDesno/btnSound";
+        string name_dugAbout = "MainScena/Buttons/DugmiciDesno/btnAbout";
 
 
-        GameObject dugLike = GameObject.Find(name_dugLike);
+        GameObject dugMusic = GameObject.Find(name_dugMusic);
+        GameObject dugSound = GameObject.Find(name_dugSound);
         GameObject dugAbout = GameObject.Find(name_dugAbout);
-        GameObject dugMoreGames = GameObject.Find(name_dugMoreGames);
 
 
         if (isButtonsDown == 0)
         {
-            dugLike.GetComponent<Animator>().SetTrigger("dole");
+            dugMusic.GetComponent<Animator>().SetTrigger("dole");
+            dugSound.GetComponent<Animator>().SetTrigger("dole");
             dugAbout.GetComponent<Animator>().SetTrigger("dole");
-            dugMoreGames.GetComponent<Animator>().SetTrigger("dole");
             isButtonsDown = 1;
         }
         else
         {
-            dugLike.GetComponent<Animator>().SetTrigger("gore");
+            dugMusic.GetComponent<Animator>().SetTrigger("gore");
+            dugSound.GetComponent<Animator>().SetTrigger("gore");
             dugAbout.GetComponent<Animator>().SetTrigger("gore");
-            dugMoreGames.GetComponent<Animator>().SetTrigger("gore");
             isButtonsDown = 0;
         }
     }
