@@ -41,7 +41,7 @@ public class GlavnaBiranje : MonoBehaviour
     int clickUlevo = 0, clickUdesno = 0, isButtonsDown = 0;
     float distance;
     int zvuk, sound;
-    bool test1 = false, test3 = false, test4 = false, test2 = true;
+    bool canIntroduceDinah = false, canIntroducePhilip = false, canIntroduceCharacter4 = false, canIntroduceAria = true;
     private int index;
     private bool mouseUpCharacter = false;
     float oldValue = 0;
@@ -339,14 +339,14 @@ public class GlavnaBiranje : MonoBehaviour
             {
                 Ray pokNaKolajder;
                 pokNaKolajder = Camera.main.ScreenPointToRay(Input.mousePosition);
-                RaycastHit[] karakteri = Physics.RaycastAll(pokNaKolajder);
-                if (karakteri != null)
+                RaycastHit[] hits = Physics.RaycastAll(pokNaKolajder);
+                if (hits != null)
                 {
-                    foreach (RaycastHit karakter in karakteri)
+                    foreach (RaycastHit hit in hits)
                     {
-                        if (karakter.collider.gameObject.name == rezTmp)
+                        if (hit.collider.gameObject.name == rezTmp)
                         {
-                            switch (karakter.collider.gameObject.name)
+                            switch (hit.collider.gameObject.name)
                             {
                                 case "btnSettings":
                                     if (!chooseGameModeDialog.activeSelf &&
@@ -539,12 +539,12 @@ public class GlavnaBiranje : MonoBehaviour
         soundHome.PlayIntroduceDinah();
         string audioPath = "Characters/Holder/ScrollRect/Holder/Button1";
         GameObject talk1 = GameObject.Find(audioPath);
-        AudioSource audioSourceAria = GameObject.Find(audioPath).GetComponent<AudioSource>();
+        AudioSource audioSourceDinah = GameObject.Find(audioPath).GetComponent<AudioSource>();
         if (talk1)
         {
             if (mySound == 1)
             {
-                yield return new WaitForSeconds((audioSourceAria.clip.length - 0.5f));
+                yield return new WaitForSeconds((audioSourceDinah.clip.length - 0.5f));
 
             }
         }
@@ -552,7 +552,6 @@ public class GlavnaBiranje : MonoBehaviour
         {
             yield return null;
         }
-        talk1 = GameObject.Find(audioPath);
         if (time > 1)
         {
             yield return new WaitForSeconds(.2f);
@@ -622,12 +621,12 @@ public class GlavnaBiranje : MonoBehaviour
         soundHome.PlayIntroducePhilip();
         string audioPath = "Characters/Holder/ScrollRect/Holder/Button3";
         GameObject talk3 = GameObject.Find(audioPath);
-        AudioSource audioSourceAria = GameObject.Find(audioPath).GetComponent<AudioSource>();
+        AudioSource audioSourcePhilip = GameObject.Find(audioPath).GetComponent<AudioSource>();
         if (talk3)
         {
             if (mySound == 1)
             {
-                yield return new WaitForSeconds((audioSourceAria.clip.length - 0.5f));
+                yield return new WaitForSeconds((audioSourcePhilip.clip.length - 0.5f));
 
             }
         }
@@ -659,12 +658,12 @@ public class GlavnaBiranje : MonoBehaviour
         soundHome.PlayIntroduceCharacter4();
         string audioPath = "Characters/Holder/ScrollRect/Holder/Button4";
         GameObject talk4 = GameObject.Find(audioPath);
-        AudioSource audioSourceAria = GameObject.Find(audioPath).GetComponent<AudioSource>();
+        AudioSource audioSourceCharacter4 = GameObject.Find(audioPath).GetComponent<AudioSource>();
         if (talk4)
         {
             if (mySound == 1)
             {
-                yield return new WaitForSeconds((audioSourceAria.clip.length - 0.5f));
+                yield return new WaitForSeconds((audioSourceCharacter4.clip.length - 0.5f));
 
             }
         }
@@ -697,41 +696,41 @@ public class GlavnaBiranje : MonoBehaviour
 
     void DugmiciLevoAnimacija()
     {
-        string path1 = "Canvas/Buttons/DugmiciDesno/btnMusic";
-        string path2 = "Canvas/Buttons/DugmiciDesno/btnSound";
-        string path3 = "Canvas/Buttons/DugmiciDesno/btnAbout";
-        GameObject lbl1 = GameObject.Find(path1);
-        GameObject lbl2 = GameObject.Find(path2);
-        GameObject lbl3 = GameObject.Find(path3);
+        string name_dugMusic = "Canvas/Buttons/DugmiciDesno/btnMusic";
+        string name_dugSound = "Canvas/Buttons/DugmiciDesno/btnSound";
+        string name_dugAbout = "Canvas/Buttons/DugmiciDesno/btnAbout";
+        GameObject dugMusic = GameObject.Find(name_dugMusic);
+        GameObject dugSound = GameObject.Find(name_dugSound);
+        GameObject dugAbout = GameObject.Find(name_dugAbout);
         if (isButtonsDown == 0)
         {
-            lbl1.GetComponent<Animator>().SetTrigger("dole");
-            lbl2.GetComponent<Animator>().SetTrigger("dole");
-            lbl3.GetComponent<Animator>().SetTrigger("dole");
+            dugMusic.GetComponent<Animator>().SetTrigger("dole");
+            dugSound.GetComponent<Animator>().SetTrigger("dole");
+            dugAbout.GetComponent<Animator>().SetTrigger("dole");
             isButtonsDown = 1;
         }
         else
         {
-            lbl1.GetComponent<Animator>().SetTrigger("gore");
-            lbl2.GetComponent<Animator>().SetTrigger("gore");
-            lbl3.GetComponent<Animator>().SetTrigger("gore");
+            dugMusic.GetComponent<Animator>().SetTrigger("gore");
+            dugSound.GetComponent<Animator>().SetTrigger("gore");
+            dugAbout.GetComponent<Animator>().SetTrigger("gore");
             isButtonsDown = 0;
         }
     }
 
     void DugmiciLevoReset()
     {
-        string path1 = "Buttons/DugmiciLevo/btnSoundSettings";
-        string path2 = "Buttons/DugmiciLevo/btnLike";
-        string path3 = "Buttons/DugmiciLevo/btnAbout";
-        GameObject lbl1 = GameObject.Find(path1);
-        GameObject lbl2 = GameObject.Find(path2);
-        GameObject lbl3 = GameObject.Find(path3);
+        string name_dugSoundSettings = "Buttons/DugmiciLevo/btnSoundSettings";
+        string name_dugLike = "Buttons/DugmiciLevo/btnLike";
+        string name_dugAbout = "Buttons/DugmiciLevo/btnAbout";
+        GameObject dugSoundSettings = GameObject.Find(name_dugSoundSettings);
+        GameObject dugLike = GameObject.Find(name_dugLike);
+        GameObject dugAbout = GameObject.Find(name_dugAbout);
         if (isButtonsDown == 1)
         {
-            lbl1.GetComponent<Animator>().SetTrigger("gore");
-            lbl2.GetComponent<Animator>().SetTrigger("gore");
-            lbl3.GetComponent<Animator>().SetTrigger("gore");
+            dugSoundSettings.GetComponent<Animator>().SetTrigger("gore");
+            dugLike.GetComponent<Animator>().SetTrigger("gore");
+            dugAbout.GetComponent<Animator>().SetTrigger("gore");
             isButtonsDown = 0;
         }
     }
@@ -749,11 +748,11 @@ public class GlavnaBiranje : MonoBehaviour
 
     string RaycastFunct(Vector3 tach)
     {
-        RaycastHit hitIgrac;
-        Ray north = Camera.main.ScreenPointToRay(tach + Vector3.forward * 4.71f);
-        if (Physics.Raycast(north, out hitIgrac, 30))
+        RaycastHit hit;
+        Ray ray = Camera.main.ScreenPointToRay(tach + Vector3.forward * 4.71f);
+        if (Physics.Raycast(ray, out hit, 30))
         {
-            return hitIgrac.transform.name;
+            return hit.transform.name;
         }
         return string.Empty;
     }
@@ -911,12 +910,12 @@ public class GlavnaBiranje : MonoBehaviour
 
         if (!startingSlider)
         {
-            if (value >= 0 && value < 0.15 && test1)
+            if (value >= 0 && value < 0.15 && canIntroduceDinah)
             {
                 soundHome.StopIntroduceCharacter2();
                 StartCoroutine("IntroduceDinah");
-                test1 = false;
-                test2 = true;
+                canIntroduceDinah = false;
+                canIntroduceAria = true;
                 for (int i = 0; i < brojLikova; i++)
                 {
                     if (i == 0)
@@ -931,14 +930,14 @@ public class GlavnaBiranje : MonoBehaviour
                     }
                 }
             }
-            else if (value > 0.3 && value < 0.35 && test2)
+            else if (value > 0.3 && value < 0.35 && canIntroduceAria)
             {
                 soundHome.StopIntroduceCharacter3();
                 soundHome.StopIntroduceCharacter1();
                 StartCoroutine("IntroduceAria");
-                test2 = false;
-                test1 = true;
-                test3 = true;
+                canIntroduceAria = false;
+                canIntroduceDinah = true;
+                canIntroducePhilip = true;
                 for (int i = 0; i < brojLikova; i++)
                 {
                     if (i == 1)
@@ -953,14 +952,14 @@ public class GlavnaBiranje : MonoBehaviour
                     }
                 }
             }
-            else if (value > 0.6 && value < 0.7 && test3)
+            else if (value > 0.6 && value < 0.7 && canIntroducePhilip)
             {
                 soundHome.StopIntroduceCharacter2();
                 soundHome.StopIntroduceCharacter4();
                 StartCoroutine("IntroducePhilip");
-                test3 = false;
-                test2 = true;
-                test4 = true;
+                canIntroducePhilip = false;
+                canIntroduceAria = true;
+                canIntroduceCharacter4 = true;
                 for (int i = 0; i < brojLikova; i++)
                 {
                     if (i == 2)
@@ -975,12 +974,12 @@ public class GlavnaBiranje : MonoBehaviour
                     }
                 }
             }
-            else if (value > 0.8 && value <= 1 && test4)
+            else if (value > 0.8 && value <= 1 && canIntroduceCharacter4)
             {
                 soundHome.StopIntroduceCharacter3();
                 StartCoroutine("IntroduceCharacter4");
-                test4 = false;
-                test3 = true;
+                canIntroduceCharacter4 = false;
+                canIntroducePhilip = true;
                 for (int i = 0; i < brojLikova; i++)
                 {
                     if (i == 3)
@@ -997,7 +996,7 @@ public class GlavnaBiranje : MonoBehaviour
             }
         }
     }
-    bool musicTest = true, soundTest = true;
+    bool musicOn = true, soundOn = true;
     public GameObject musicON, musicOFF;
     public GameObject soundON, soundOFF;
     public GameObject rateDialog;
@@ -1006,32 +1005,32 @@ public class GlavnaBiranje : MonoBehaviour
     public void MusicControl()
     {
 
-        int test;
+        int tmpZvuk;
         if (PlayerPrefs.HasKey("zvuk"))
         {
-            test = PlayerPrefs.GetInt("zvuk");
+            tmpZvuk = PlayerPrefs.GetInt("zvuk");
         }
         else
         {
-            test = 0;
+            tmpZvuk = 0;
         }
 
-        if (test == 0)
+        if (tmpZvuk == 0)
         {
-            musicTest = true;
+            musicOn = true;
         }
         else
         {
-            musicTest = false;
+            musicOn = false;
         }
 
-        Debug.Log("#zvukTmp" + test);
-        if (musicTest)
+        Debug.Log("#zvukTmp" + tmpZvuk);
+        if (musicOn)
         {
             musicON.SetActive(true);
             musicOFF.SetActive(false);
             homeSound.SetActive(true);
-            test = 1;
+            tmpZvuk = 1;
 
         }
         else
@@ -1039,51 +1038,51 @@ public class GlavnaBiranje : MonoBehaviour
             musicOFF.SetActive(true);
             musicON.SetActive(false);
             homeSound.SetActive(false);
-            test = 0;
+            tmpZvuk = 0;
         }
 
-        PlayerPrefs.SetInt("zvuk", test);
+        PlayerPrefs.SetInt("zvuk", tmpZvuk);
 
     }
 
     public void SoundControl()
     {
 
-        int test;
+        int tmpSound;
         if (PlayerPrefs.HasKey("sound"))
         {
-            test = PlayerPrefs.GetInt("sound");
+            tmpSound = PlayerPrefs.GetInt("sound");
         }
         else
         {
-            test = 0;
+            tmpSound = 0;
         }
 
-        if (test == 0)
+        if (tmpSound == 0)
         {
-            soundTest = true;
+            soundOn = true;
         }
         else
         {
-            soundTest = false;
+            soundOn = false;
         }
 
-        Debug.Log("#soundTmp" + test);
-        if (soundTest)
+        Debug.Log("#soundTmp" + tmpSound);
+        if (soundOn)
         {
             soundON.SetActive(true);
             soundOFF.SetActive(false);
-            test = 1;
+            tmpSound = 1;
 
         }
         else
         {
             soundON.SetActive(false);
             soundOFF.SetActive(true);
-            test = 0;
+            tmpSound = 0;
         }
 
-        PlayerPrefs.SetInt("sound", test);
+        PlayerPrefs.SetInt("sound", tmpSound);
 
     }
 }
