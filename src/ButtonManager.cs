@@ -241,7 +241,7 @@ public class ButtonManager : MonoBehaviour
             btnDressUp.GetComponent<BoxCollider>().enabled = false;
             btnMakeUp.GetComponent<BoxCollider>().enabled = false;
             Vector3 tmpDole = new Vector3(0, -5, 0);
-            Vector3 scaleDole = new Vector3(1.75f, 1.75f, 1f);
+            Vector3 scaleDole = makeUpScale;
 
             btnDressUp.SetActive(true);
             btnMakeUp.SetActive(false);
@@ -264,8 +264,8 @@ public class ButtonManager : MonoBehaviour
             btnDressUp.GetComponent<BoxCollider>().enabled = false;
             btnMakeUp.GetComponent<BoxCollider>().enabled = false;
 
-            Vector3 tmpDole = new Vector3(0, 4, 0);
-            Vector3 scaleDole = new Vector3(1f, 1f, 1);
+            Vector3 tmpDole = dressUpPos;
+            Vector3 scaleDole = dressUpScale;
 
             btnMakeUp.SetActive(true);
             btnDressUp.SetActive(false);
@@ -284,12 +284,8 @@ public class ButtonManager : MonoBehaviour
         }
         if (swipeElem)
         {
-            float maxfloat = 0.5f;
-            float minfloat = -9;
-            Vector3 start = mouseStart;
-            float rastojanje = Camera.main.ScreenToWorldPoint(Input.mousePosition).x - start.x;
+            float rastojanje = Camera.main.ScreenToWorldPoint(Input.mousePosition).x - mouseStart.x;
             rastojanjeElem = Math.Abs(rastojanje);
-            float gde = Mathf.Clamp(colliderPocetak.x + rastojanje, minfloat, maxfloat);
         }
 
         if (Input.GetMouseButtonUp(0))
@@ -2245,7 +2241,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[0]) //provera pritisnuto dugme ili ne
@@ -2277,7 +2272,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[1])
@@ -2308,7 +2302,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[2])
@@ -2341,7 +2334,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[3])
@@ -2373,7 +2365,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[4])
@@ -2405,7 +2396,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[5])
@@ -2437,7 +2427,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 0;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             goDressUp = true;
             if (dressUpBtnStatus[6])
@@ -2471,7 +2460,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 0;
@@ -2503,7 +2491,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 1;
@@ -2535,7 +2522,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 2;
@@ -2568,7 +2554,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 3;
@@ -2600,7 +2585,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 4;
@@ -2632,7 +2616,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 5;
@@ -2663,7 +2646,6 @@ public class ButtonManager : MonoBehaviour
             isDressUpButtons = 1;
 
 
-            GameObject[] category = ButtonsCategories();
             ResetAktivnihDugmica();
             voice.PlaySoundKlik();
             makeUpDeo = 6;
@@ -2698,7 +2680,6 @@ public class ButtonManager : MonoBehaviour
         isDressUpButtons = 2;
         dressUpTeksture[0].ResetButtons(7);
         voice.PlaySoundKlik();
-        GameObject[] category = ButtonsCategories();
         if (btnPoz)
         {
             SetButtonState(14);
@@ -2725,8 +2706,6 @@ public class ButtonManager : MonoBehaviour
     {
         voice.DinahPrica();
 
-        string path = "Scena1/Character1/glava_pivot/glava/usta/usta_pricanje";
-        GameObject prica1 = GameObject.Find(path);
         AudioSource audioSourceDinah = GameObject.Find("Scena1/Character1").GetComponent<AudioSource>();
 
         yield return new WaitForSeconds(audioSourceDinah.clip.length - 0.5f);
@@ -2736,8 +2715,6 @@ public class ButtonManager : MonoBehaviour
     {
         voice.AriaPrica();
 
-        string path = "Scena2/Character2/glava_pivot/glava/usta/usta_pricanje";
-        GameObject prica2 = GameObject.Find(path);
         AudioSource audioSourceAria = GameObject.Find("Scena2/Character2").GetComponent<AudioSource>();
 
         yield return new WaitForSeconds(audioSourceAria.clip.length - 0.5f);
@@ -2747,8 +2724,6 @@ public class ButtonManager : MonoBehaviour
     {
         voice.PhilipPrica();
 
-        string path = "Scena3/Character3/glava_pivot/glava/usta/usta_pricanje";
-        GameObject prica3 = GameObject.Find(path);
         AudioSource audioSourcePhilip = GameObject.Find("Scena3/Character3").GetComponent<AudioSource>();
 
         yield return new WaitForSeconds(audioSourcePhilip.clip.length - 0.5f);
@@ -2758,8 +2733,6 @@ public class ButtonManager : MonoBehaviour
     {
         voice.Character4Prica();
 
-        string path = "Scena4/Character4/glava_pivot/glava/usta/usta_pricanje";
-        GameObject prica3 = GameObject.Find(path);
         AudioSource audioSourceCharacter4 = GameObject.Find("Scena4/Character4").GetComponent<AudioSource>();
 
         yield return new WaitForSeconds(audioSourceCharacter4.clip.length - 0.5f);
