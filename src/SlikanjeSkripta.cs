@@ -256,13 +256,13 @@ public class SlikanjeSkripta : MonoBehaviour {
 		gameObject.SetActive(false);
 		Debug.Log("************** zavrsio reset slikanje skripta");
 		if( ButtonManager.isMakeUp == 0 ){
-			character.transform.position=new Vector3(0,4,0);
-			character.transform.localScale=new Vector3(1f,1f,1f);
+			character.transform.position=ButtonManager.dressUpPos;
+			character.transform.localScale=ButtonManager.dressUpScale;
 			character.transform.rotation=Quaternion.Euler(0f,0f,0f);
 		} else {
 			character.gameObject.GetComponent<Animator>().enabled = false;
 			character.transform.position=new Vector3(0,-5,0);
-			character.transform.localScale=new Vector3(1.75f,1.75f,1f);
+			character.transform.localScale=ButtonManager.makeUpScale;
 			character.transform.rotation=Quaternion.Euler(0f,0f,0f);
 		}
 		AD_tools2.canShowBanner = true;

@@ -47,8 +47,8 @@ public class UcitajSliku : MonoBehaviour {
 	
 	void Update () {
 		if(Input.GetKeyUp(KeyCode.Escape) && gameObject.activeSelf){
-			mainCharacter.transform.position=new Vector3(0f,4f,0f);
-			mainCharacter.transform.localScale=new Vector3(1f,1f,1f);
+			mainCharacter.transform.position=ButtonManager.dressUpPos;
+			mainCharacter.transform.localScale=ButtonManager.dressUpScale;
 			mainCharacter.transform.rotation=Quaternion.Euler(0f,0f,0f);
 			Debug.Log("Ucitavanje ekran reset 1");
 			SwitchCameraDugme.SetActive(true);
@@ -89,8 +89,8 @@ public class UcitajSliku : MonoBehaviour {
 							OnEnable();
 						}
 						else if (tmpRez == "btnCancelSlike"){
-							mainCharacter.transform.position=new Vector3(0f,4f,0f);
-							mainCharacter.transform.localScale=new Vector3(1f,1f,1f);
+							mainCharacter.transform.position=ButtonManager.dressUpPos;
+							mainCharacter.transform.localScale=ButtonManager.dressUpScale;
 							mainCharacter.transform.rotation=Quaternion.Euler(0f,0f,0f);
 							Debug.Log("Ucitavanje ekran reset 2");
 							buttonKomunikacija.SendMessage("ButtonClick","ucitajslikumenu***btnCancelSlike");
