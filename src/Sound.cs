@@ -84,64 +84,64 @@ public class Sound : MonoBehaviour
 
     /// <summary>
     /// Assigns the clip even when sound is off, so the Stop methods below always act on the voice
-    /// clip. The local click is the button found by path, not the click field.
+    /// clip.
     /// </summary>
     public void PlayIntroduceDinah()
     {
         // Reads the setting directly each time; a missing key reads as 0, which keeps the button
         // silent.
-        int zen = PlayerPrefs.GetInt("sound");
-        string gd = "Characters/Holder/ScrollRect/Holder/Button1";
-        GameObject click = GameObject.Find(gd);
-        click.audio.clip = introduceDinah;
-        if (zen == 1)
+        int soundVal = PlayerPrefs.GetInt("sound");
+        string path = "Characters/Holder/ScrollRect/Holder/Button1";
+        GameObject button = GameObject.Find(path);
+        button.audio.clip = introduceDinah;
+        if (soundVal == 1)
         {
             
-            click.audio.Play();
+            button.audio.Play();
             // The volume is raised only after playback starts. PlayIntroduceCharacter4 leaves the
             // volume unchanged.
-            click.audio.volume = 1.2f;
+            button.audio.volume = 1.2f;
         }
     }
 
     public void PlayIntroduceAria()
     {
-        int zen = PlayerPrefs.GetInt("sound");
-        string gd = "Characters/Holder/ScrollRect/Holder/Button2";
-        GameObject click = GameObject.Find(gd);
-        click.audio.clip = introduceAria;
-        if (zen == 1)
+        int soundVal = PlayerPrefs.GetInt("sound");
+        string path = "Characters/Holder/ScrollRect/Holder/Button2";
+        GameObject button = GameObject.Find(path);
+        button.audio.clip = introduceAria;
+        if (soundVal == 1)
         {
             
-            click.audio.Play();
-            click.audio.volume = 1.2f;
+            button.audio.Play();
+            button.audio.volume = 1.2f;
         }
     }
 
     public void PlayIntroducePhilip()
     {
-        int zen = PlayerPrefs.GetInt("sound");
-        string gd = "Characters/Holder/ScrollRect/Holder/Button3";
-        GameObject click = GameObject.Find(gd);
-        click.audio.clip = introducePhilip;
-        if (zen == 1)
+        int soundVal = PlayerPrefs.GetInt("sound");
+        string path = "Characters/Holder/ScrollRect/Holder/Button3";
+        GameObject button = GameObject.Find(path);
+        button.audio.clip = introducePhilip;
+        if (soundVal == 1)
         {
             
-            click.audio.Play();
-            click.audio.volume = 1.2f;
+            button.audio.Play();
+            button.audio.volume = 1.2f;
         }
     }
 
     public void PlayIntroduceCharacter4()
     {
-        int zen = PlayerPrefs.GetInt("sound");
-        string gd = "Characters/Holder/ScrollRect/Holder/Button4";
-        GameObject click = GameObject.Find(gd);
-        click.audio.clip = introduceCharacter4;
-        if (zen == 1)
+        int soundVal = PlayerPrefs.GetInt("sound");
+        string path = "Characters/Holder/ScrollRect/Holder/Button4";
+        GameObject button = GameObject.Find(path);
+        button.audio.clip = introduceCharacter4;
+        if (soundVal == 1)
         {
             
-            click.audio.Play();
+            button.audio.Play();
         }
     }
 
@@ -151,29 +151,29 @@ public class Sound : MonoBehaviour
     /// </summary>
     public void StopIntroduceCharacter1()
     {
-        string gd = "Characters/Holder/ScrollRect/Holder/Button1";
-        GameObject click = GameObject.Find(gd);
-        click.audio.Stop();
+        string path = "Characters/Holder/ScrollRect/Holder/Button1";
+        GameObject button = GameObject.Find(path);
+        button.audio.Stop();
     }
 
     public void StopIntroduceCharacter2()
     {
-        string gd = "Characters/Holder/ScrollRect/Holder/Button2";
-        GameObject click = GameObject.Find(gd);
-        click.audio.Stop();
+        string path = "Characters/Holder/ScrollRect/Holder/Button2";
+        GameObject button = GameObject.Find(path);
+        button.audio.Stop();
     }
     public void StopIntroduceCharacter3()
     {
-        string gd = "Characters/Holder/ScrollRect/Holder/Button3";
-        GameObject click = GameObject.Find(gd);
-        click.audio.Stop();
+        string path = "Characters/Holder/ScrollRect/Holder/Button3";
+        GameObject button = GameObject.Find(path);
+        button.audio.Stop();
     }
 
     public void StopIntroduceCharacter4()
     {
-        string gd = "Characters/Holder/ScrollRect/Holder/Button4";
-        GameObject click = GameObject.Find(gd);
-        click.audio.Stop();
+        string path = "Characters/Holder/ScrollRect/Holder/Button4";
+        GameObject button = GameObject.Find(path);
+        button.audio.Stop();
     }
 
     /// <summary>
