@@ -14,7 +14,7 @@ public class Voice : MonoBehaviour {
     public AudioSource klikPostavljanjeOdece;
     public AudioSource klikSwipe;
 
-	 private int i;
+	 private int redBrojGlasa;
 
     public void PlaySwipe(){
         int sound = PlayerPrefs.GetInt("sound");
@@ -60,10 +60,10 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject dina = GameObject.Find("Scena1/Character1");
-        if (i >= dinahVoices.Length)
-            i = 0;
-        dina.audio.clip = dinahVoices[i];
-        i++;
+        if (redBrojGlasa >= dinahVoices.Length)
+            redBrojGlasa = 0;
+        dina.audio.clip = dinahVoices[redBrojGlasa];
+        redBrojGlasa++;
         if(sound==1)
         dina.audio.Play();
     }
@@ -72,10 +72,10 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject aria = GameObject.Find("Scena2/Character2");
-        if (i >= ariaVoices.Length)
-            i = 0;
-        aria.audio.clip = ariaVoices[i];
-        i++;
+        if (redBrojGlasa >= ariaVoices.Length)
+            redBrojGlasa = 0;
+        aria.audio.clip = ariaVoices[redBrojGlasa];
+        redBrojGlasa++;
         if (sound == 1)
             aria.audio.Play();
     }
@@ -84,10 +84,10 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject philip = GameObject.Find("Scena3/Character3");
-        if (i >= philipVoices.Length)
-            i = 0;
-        philip.audio.clip = philipVoices[i];
-        i++;
+        if (redBrojGlasa >= philipVoices.Length)
+            redBrojGlasa = 0;
+        philip.audio.clip = philipVoices[redBrojGlasa];
+        redBrojGlasa++;
         if (sound == 1)
             philip.audio.Play();
     }
@@ -96,10 +96,10 @@ public class Voice : MonoBehaviour {
     {
         int sound = PlayerPrefs.GetInt("sound");
         GameObject character4 = GameObject.Find("Scena4/Character4");
-        if (i >= character4Voices.Length)
-            i = 0;
-        character4.audio.clip = character4Voices[i];
-        i++;
+        if (redBrojGlasa >= character4Voices.Length)
+            redBrojGlasa = 0;
+        character4.audio.clip = character4Voices[redBrojGlasa];
+        redBrojGlasa++;
         if (sound == 1)
             character4.audio.Play();
     }
