@@ -9,7 +9,7 @@ public class PomerajLika : MonoBehaviour {
 
 	string rez;
 
-	Vector3 PozicijaPrviTouch,PozicijaDrugiTouch, PocetnaPozicijaMecka;//Pocetna pozicija prsta, pocetna pozicija drugog prsta i pocetna pozicija mecke
+	Vector3 PozicijaPrviTouch,PozicijaDrugiTouch, PocetnaPozicijaLika;//Pocetna pozicija prsta, pocetna pozicija drugog prsta i pocetna pozicija lika
 	float PocetnoRastojanje, pocetnaDuzina, pocetnaVisina, PocetnaRotacija, PocetniUgao, PocetniScale = 2;
 
 	string characterCollider = string.Empty;
@@ -88,7 +88,7 @@ public class PomerajLika : MonoBehaviour {
 
 						test.text = "PrviDole";
 						PozicijaPrviTouch = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-						PocetnaPozicijaMecka = character.position;
+						PocetnaPozicijaLika = character.position;
 						
 						
 
@@ -139,7 +139,7 @@ public class PomerajLika : MonoBehaviour {
 		if(JedanDole)
 		{
 			
-			character.position = PocetnaPozicijaMecka + (Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position) - PozicijaPrviTouch);		
+			character.position = PocetnaPozicijaLika + (Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position) - PozicijaPrviTouch);		
 			
 		}
 		//Drugi touch
@@ -163,7 +163,7 @@ public class PomerajLika : MonoBehaviour {
 			Vector3 poz2 = Camera.main.ScreenToWorldPoint(Input.GetTouch(1).position);
 			
 			//Pomeranje
-			character.position = PocetnaPozicijaMecka + (poz1 - PozicijaPrviTouch);
+			character.position = PocetnaPozicijaLika + (poz1 - PozicijaPrviTouch);
 			
 			Debug.Log("Unity:Pomeranje");
 			
