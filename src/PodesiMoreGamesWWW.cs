@@ -210,14 +210,13 @@ public class PodesiMoreGamesWWW : MonoBehaviour {
 			nova.Naziv = item.Value.Naziv;
 			
 			float xPozDr = 1.5f;
-			float xPozSem = -6.5f;
+			float yPozPrviRed = -6.5f;
 			
 			go.transform.parent = mg_holder;
 			
-			float position = xPozDr;
 			// All banners share x 1.5 and step down 4 units per row from y -6.5, so the third
 			// banner sits at -14.5.
-			go.transform.localPosition = new Vector3(position, xPozSem-(float)brBaneraURedu*stepY);
+			go.transform.localPosition = new Vector3(xPozDr, yPozPrviRed-brBaneraURedu*stepY);
 			go.transform.localRotation = Quaternion.Euler(new Vector3(0f,0f, 0f));
 			
 			go.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
