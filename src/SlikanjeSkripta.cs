@@ -78,10 +78,8 @@ public class SlikanjeSkripta : MonoBehaviour {
 			}
             else
             {
-                var tmpWidth = Screen.currentResolution.width;
-                var tmpHeight = Screen.currentResolution.height;
-                width = (int)(tmpWidth*0.65);
-                height = (int)(tmpHeight*0.65);
+                width = (int)(Screen.currentResolution.width*0.65);
+                height = (int)(Screen.currentResolution.height*0.65);
             }
             Debug.Log("Sirina: " + width + " Visina: " + height);
             TeksturaKamera = new WebCamTexture(deviceName, width, height);
@@ -107,7 +105,7 @@ public class SlikanjeSkripta : MonoBehaviour {
 			yield return null;
 		}
 		
-		myAspect = (float)TeksturaKamera.width/ (float)TeksturaKamera.height;
+		myAspect = (float)TeksturaKamera.width/ TeksturaKamera.height;
 		
 		if(devices[red_brojKamere].isFrontFacing) {
 			SlikaPrava.transform.localRotation=Quaternion.Euler(0,0,270);

@@ -93,7 +93,7 @@ public class UcitajSaServera : MonoBehaviour {
 			try{
 				bPostojiLokalniXML = false;
 				bDopuniListuSlika = true;
-				DirectoryInfo dirInfo = Directory.CreateDirectory(moreGamesDataPath);
+				Directory.CreateDirectory(moreGamesDataPath);
 			} catch{
 				test = "\nNE POSTOJI LOKALNI DIR";
 			}
