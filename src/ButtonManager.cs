@@ -147,7 +147,7 @@ public class ButtonManager : MonoBehaviour
             dressUpBtnStatus[i] = true;
             makeUpBtnStatus[i] = true;
         }
-        GameObject[] s = {l_Glavna.GetScena1(),l_Glavna.GetScena2(),l_Glavna.GetScena3(),l_Glavna.GetScena4()};
+        GameObject[] scene = {l_Glavna.GetScena1(),l_Glavna.GetScena2(),l_Glavna.GetScena3(),l_Glavna.GetScena4()};
 
         #region new slider
         string strScrollBar = "Canvas/Panel/Scroll View/" + "Scrollbar";
@@ -163,7 +163,7 @@ public class ButtonManager : MonoBehaviour
             //if active scene
             if (i == redBrojLika)
             {
-                vilaPlay = s[i];
+                vilaPlay = scene[i];
                 vilaPlay.SetActive(true);
             }
         }
